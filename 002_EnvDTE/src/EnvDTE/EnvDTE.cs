@@ -42,4 +42,19 @@ namespace EnvDTE
         [return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalCookie = "", MarshalType = "System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, CustomMarshalers, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
         new IEnumerator GetEnumerator();
     }
+
+    [ComImport, Guid("04A72314-32E9-48E2-9B87-A63603454F3E")]
+    public interface DTE
+    {
+        [DispId(210)]
+        Commands Commands
+        {
+            [DispId(210), System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.InternalCall)]
+            [return: MarshalAs(UnmanagedType.Interface)]
+            get;
+        }
+
+        [DispId(207), System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.InternalCall)]
+        void Quit();
+    }
 }

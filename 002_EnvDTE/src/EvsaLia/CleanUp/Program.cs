@@ -46,24 +46,28 @@ namespace EvsaLia.CleanUp
                             // and creation throws.
                             var diteExe = (EnvDTE.DTE)Activator.CreateInstance(Type.GetTypeFromProgID(string.Format("VisualStudio.DTE.{0}.0", args[1])), true);
 
-                            foreach (var cmd in diteExe.Commands)
+                            try
                             {
-                                // Enumerated items come back as plain objects, so anything that is
-                                // not a named Command is skipped.
-                                if (cmd is EnvDTE.Command item && !string.IsNullOrEmpty(item.Name))
+                                foreach (var cmd in diteExe.Commands)
                                 {
-                                    if (item.Name.StartsWith("EvsaLia.Addin.Connect"))
+                                    // Enumerated items come back as plain objects, so anything that is
+                                    // not a named Command is skipped.
+                                    if (cmd is EnvDTE.Command item && !string.IsNullOrEmpty(item.Name))
                                     {
-                                        Console.WriteLine(item.Name);
+                                        if (item.Name.StartsWith("EvsaLia.Addin.Connect"))
+                                        {
+                                            Console.WriteLine(item.Name);
 
-                                        item.Delete();
+                                            item.Delete();
+                                        }
                                     }
                                 }
                             }
-
-                            // Quit runs only if every deletion succeeds; an exception skips it and
-                            // leaves the started instance open.
-                            diteExe.Quit();
+                            finally
+                            {
+                                // Quit runs even when a deletion throws, so the started instance never stays open.
+                                diteExe.Quit();
+                            }
                         }
                     }
                 }

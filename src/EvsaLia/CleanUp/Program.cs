@@ -28,10 +28,8 @@ namespace EvsaLia.CleanUp
                                 // is what identifies the cache entry.
                                 Console.WriteLine("Assembly Path : " + asm.Location);
 
-                                var id = asm.Location;
-
-                                var pib = new System.EnterpriseServices.Internal.Publish();
-                                pib.GacRemove(id);
+                                var publish = new System.EnterpriseServices.Internal.Publish();
+                                publish.GacRemove(asm.Location);
                             }
                         }
                     }
@@ -44,11 +42,11 @@ namespace EvsaLia.CleanUp
                             // The version number becomes part of the ProgID, so "16" selects
                             // VisualStudio.DTE.16.0; an unregistered ProgID makes the type null
                             // and creation throws.
-                            var diteExe = (EnvDTE.DTE)Activator.CreateInstance(Type.GetTypeFromProgID(string.Format("VisualStudio.DTE.{0}.0", args[1])), true);
+                            var dte = (EnvDTE.DTE)Activator.CreateInstance(Type.GetTypeFromProgID(string.Format("VisualStudio.DTE.{0}.0", args[1])), true);
 
                             try
                             {
-                                foreach (var cmd in diteExe.Commands)
+                                foreach (var cmd in dte.Commands)
                                 {
                                     // Enumerated items come back as plain objects, so anything that is
                                     // not a named Command is skipped.
@@ -66,7 +64,7 @@ namespace EvsaLia.CleanUp
                             finally
                             {
                                 // Quit runs even when a deletion throws, so the started instance never stays open.
-                                diteExe.Quit();
+                                dte.Quit();
                             }
                         }
                     }
